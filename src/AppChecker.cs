@@ -1,0 +1,4 @@
+public static class AppChecker
+{
+    public static string GiftGamePackage, GiftGameName;
+}
