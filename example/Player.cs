@@ -1,4 +1,4 @@
-// The start: plays the Unity player's part, builds the scenes and reads commands.
+// The start: plays the Unity player's part.
 using System;
 using System.IO;
 using System.Linq;

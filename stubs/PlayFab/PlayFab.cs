@@ -25,9 +25,9 @@ public static class PlayFabClientAPI
 
     public static void LoginWithCustomID(LoginWithCustomIDRequest request, Action<LoginResult> resultCallback, Action<PlayFabError> errorCallback)
     {
-        if (!File.Exists(TitleFile))
+        if (!File.Exists(TitleFile) || !request.CreateAccount && !accounts.ContainsKey(request.CustomId))
         {
-            errorCallback(new PlayFabError { ErrorMessage = "Invalid title id " + PlayFabSettings.TitleId });
+            errorCallback(new PlayFabError { ErrorMessage = File.Exists(TitleFile) ? "Account not found" : "Invalid title id " + PlayFabSettings.TitleId });
             return;
         }
         accounts.TryAdd(request.CustomId, Guid.NewGuid().ToString("N"));

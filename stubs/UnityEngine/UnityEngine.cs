@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: what src/ and example/ call, and a frame loop.
+// Stand-in for the Unity engine and its frame loop.
 using System;
 using System.Collections;
 using System.Collections.Generic;
