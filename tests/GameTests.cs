@@ -6,7 +6,7 @@ using Xunit;
 
 public class GameTests
 {
-    // The shipped title data plus the pairs given, or none for "fail".
+    // The shipped title data plus the pairs given; none for "fail".
     static string Play(string commands, string pairs = "")
     {
         File.WriteAllText(Path.GetTempPath() + "A1B2C.json", File.ReadAllText(AppContext.BaseDirectory + "../../../../stubs/PlayFab/A1B2C.json").Replace("\n}", pairs + "}"));
@@ -26,7 +26,7 @@ public class GameTests
     public void LoadingThenHomeStartShowsTheTitleData()
     {
         string output = Play("frames 60\nshow\nframes 140\nshow\ntap MoreGames\nframes 60\nkey Escape\n");
-        Assert.Matches("(?s)fill 0.50.*BG_menu.*MoreGames on\nSaleInfo\nInfo \"Half price\"\nDiscount on\nExit.*id=com.example.giftgame\n.*Ad shown.*Quit\n$", output);
+        Assert.Matches("(?s)fill 0.50.*BG_menu.*MoreGames on\nSaleInfo\nInfo \"Half price\"\nDiscount on\nExit.*id=com.example.giftgame.*Ad shown.*Quit\n$", output);
     }
 
     [Fact]
@@ -73,7 +73,7 @@ public class GameTests
     [Fact]
     public void HighRatingOpensTheStoreAndMailsTheStars()
     {
-        Assert.Matches("(?s)Cannot: tap SubmitRate.*Star4 on .* r = 1,.*Star5 on .* r = 0.5,.*market://.*No Issues \n Rated stars : 4", Play("frames 130\ntap SubmitRate\ntap Star4\nshow\ntap SubmitRate\n"));
+        Assert.Matches("(?s)Cannot: tap SubmitRate.*Star4 on .* r = 1,.*Star5 on .* r = 0.5,.*market://.*body=No Issues \n Rated stars : 4", Play("frames 130\ntap SubmitRate\ntap Star4\nshow\ntap SubmitRate\n"));
         Assert.Equal("true", PlayerPrefs.GetString("rated"));
         Assert.False(Shown("Rate"));
     }
@@ -81,7 +81,7 @@ public class GameTests
     [Fact]
     public void LowRatingAsksForAReviewLongerThanThreeCharacters()
     {
-        Assert.Matches("(?s)^(?!.*market).*Cannot: tap SubmitReview.*too slow \n Rated stars : 2", Play("frames 130\ntap Star2\ntap SubmitRate\ntype Review bad\ntap SubmitReview\ntype Review too slow\ntap SubmitReview\n"));
+        Assert.Matches("(?s)^(?!.*market).*Cannot: tap SubmitReview.*body=too slow \n Rated stars : 2", Play("frames 130\ntap Star2\ntap SubmitRate\ntype Review bad\ntap SubmitReview\ntype Review too slow\ntap SubmitReview\n"));
         Assert.Equal("true", PlayerPrefs.GetString("rated"));
         Assert.False(Shown("Rate"));
     }
@@ -89,7 +89,7 @@ public class GameTests
     [Fact]
     public void CloseRateMailsTheStarsOrShowsTheAd()
     {
-        Assert.Contains("Not rated skipped \n Rated stars : 1", Play("frames 130\ntap Star1\ntap CloseRate\n"));
+        Assert.Contains("body=Not rated skipped \n Rated stars : 1", Play("frames 130\ntap Star1\ntap CloseRate\n"));
         Assert.False(Shown("Rate"));
         Assert.Matches("Exit on\n[^R]*Ad shown", Play("frames 130\ntap CloseRate\nshow\nframes 60\n", ", \"AddDelay_menu\": \"0\""));
     }

@@ -1,4 +1,4 @@
-// Stand-in for PlayFab: title data from $PLAYFAB_TITLES/<TitleId>.json; accounts and user data in memory.
+// Stand-in for PlayFab: title data from $PLAYFAB_TITLES/<TitleId>.json; accounts, user data in memory.
 using System;
 using System.Collections.Generic;
 using System.IO;
