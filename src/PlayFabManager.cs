@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using PlayFab;
 using PlayFab.ClientModels;
 using System;
+using System.Globalization;
 
 public class PlayFabManager : MonoBehaviour {
 
@@ -98,17 +99,17 @@ public class PlayFabManager : MonoBehaviour {
 						// icon list.
 						if (result.Data.ContainsKey("morgamesIcons")) { resultaMydata = result.Data["morgamesIcons"].Split('#'); }
 
-						if (result.Data.ContainsKey("adddelay")) { BmData.AddDelay = float.Parse(result.Data["adddelay"]);}
+						if (result.Data.ContainsKey("adddelay")) { BmData.AddDelay = float.Parse(result.Data["adddelay"], CultureInfo.InvariantCulture);}
 
-						if (result.Data.ContainsKey("AddDelay_menu")) { BmData.AddDelay_menu = float.Parse(result.Data["AddDelay_menu"]);}
+						if (result.Data.ContainsKey("AddDelay_menu")) { BmData.AddDelay_menu = float.Parse(result.Data["AddDelay_menu"], CultureInfo.InvariantCulture);}
 
-						if (result.Data.ContainsKey("AddtoAddDelay")) { BmData.MAddDelay = float.Parse(result.Data["AddtoAddDelay"]);
+						if (result.Data.ContainsKey("AddtoAddDelay")) { BmData.MAddDelay = float.Parse(result.Data["AddtoAddDelay"], CultureInfo.InvariantCulture);
 							// The delay is also copied to the BmData.mee instance.
 							BmData.mee.Addtoadddelay = BmData.MAddDelay;}
 
-						if (result.Data.ContainsKey("AddDelay_levelpage")) { BmData.AddDelay_levelpage = float.Parse(result.Data["AddDelay_levelpage"]);}
+						if (result.Data.ContainsKey("AddDelay_levelpage")) { BmData.AddDelay_levelpage = float.Parse(result.Data["AddDelay_levelpage"], CultureInfo.InvariantCulture);}
 
-						if (result.Data.ContainsKey("AddDelay_fail")) { BmData.AddDelay_fail = float.Parse(result.Data["AddDelay_fail"]);}
+						if (result.Data.ContainsKey("AddDelay_fail")) { BmData.AddDelay_fail = float.Parse(result.Data["AddDelay_fail"], CultureInfo.InvariantCulture);}
 
 						if (result.Data.ContainsKey("NeedRate")) { 
 							// The value has the form "flag_count", e.g. "yes_3" sets NeedRate
@@ -151,7 +152,7 @@ public class PlayFabManager : MonoBehaviour {
 	
 	void GetUserData() {
 	
-		var request = new GetUserDataRequest() { PlayFabId = mPlayFabId, Keys = null };
+		var request = new GetUserDataRequest() { PlayFabId = PlayFabUserID, Keys = null };
 
 		PlayFabClientAPI.GetUserData(request, result => {
 			Debug.Log("Got user data:");

@@ -1,14 +1,16 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
 public class GameTests
 {
-    // The shipped title data plus the pairs given; none for "fail".
+    // The shipped title data plus the pairs given; none for "fail". The locale writes 1,5.
     static string Play(string commands, string pairs = "")
     {
+        CultureInfo.CurrentCulture = new("de-DE");
         File.WriteAllText(Path.GetTempPath() + "A1B2C.json", File.ReadAllText(AppContext.BaseDirectory + "../../../../stubs/PlayFab/A1B2C.json").Replace("\n}", pairs + "}"));
         Environment.SetEnvironmentVariable("PLAYFAB_TITLES", pairs == "fail" ? "none" : Path.GetTempPath());
         RateManager.RateCountt = 0;

@@ -11,7 +11,7 @@ public class UserAccountInfo { public string PlayFabId; }
 public class GetTitleDataRequest { }
 public class GetTitleDataResult { public Dictionary<string, string> Data; }
 public enum UserDataPermission { Private, Public }
-public class UserDataRecord { public string Value; public UserDataPermission Permission; }
+public class UserDataRecord { public string Value; }
 public class UpdateUserDataRequest { public Dictionary<string, string> Data; public UserDataPermission Permission; }
 public class UpdateUserDataResult { }
 public class GetUserDataRequest { public string PlayFabId; public List<string> Keys; }

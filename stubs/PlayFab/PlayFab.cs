@@ -1,4 +1,4 @@
-// Stand-in for PlayFab: title data from $PLAYFAB_TITLES/<TitleId>.json; accounts, user data in memory.
+// Stand-in for PlayFab: title data from $PLAYFAB_TITLES/<TitleId>.json; accounts in memory; no user data is kept.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,7 +19,6 @@ public class PlayFabError
 public static class PlayFabClientAPI
 {
     static Dictionary<string, string> accounts = new();
-    static Dictionary<string, UserDataRecord> userData = new();
 
     static string TitleFile => Path.Combine(Environment.GetEnvironmentVariable("PLAYFAB_TITLES") ?? "stubs/PlayFab", PlayFabSettings.TitleId + ".json");
 
@@ -46,15 +45,11 @@ public static class PlayFabClientAPI
 
     public static void UpdateUserData(UpdateUserDataRequest request, Action<UpdateUserDataResult> resultCallback, Action<PlayFabError> errorCallback)
     {
-        foreach (var pair in request.Data)
-        {
-            userData[pair.Key] = new UserDataRecord { Value = pair.Value, Permission = request.Permission };
-        }
         resultCallback(new UpdateUserDataResult());
     }
 
     public static void GetUserData(GetUserDataRequest request, Action<GetUserDataResult> resultCallback, Action<PlayFabError> errorCallback)
     {
-        resultCallback(new GetUserDataResult { Data = userData });
+        resultCallback(new GetUserDataResult());
     }
 }
