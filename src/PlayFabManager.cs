@@ -14,7 +14,7 @@ public class PlayFabManager : MonoBehaviour {
 	/// </summary>
 	public static string PlayFabUserID = string.Empty;
 
-	string[] resultaMydata;
+	string[] valueParts;
 
 	
 	public void Start() {
@@ -82,9 +82,9 @@ public class PlayFabManager : MonoBehaviour {
 
 						
 						if (result.Data.ContainsKey("showexternalad")) { 
-							resultaMydata = result.Data["showexternalad"].Split('_'); 
-							BmData.needExternalAd = resultaMydata[0];
-							BmData.MenuAdUrl = resultaMydata[1];
+							valueParts = result.Data["showexternalad"].Split('_'); 
+							BmData.needExternalAd = valueParts[0];
+							BmData.MenuAdUrl = valueParts[1];
 
 							if (BmData.needExternalAd=="yes")
 							{
@@ -95,9 +95,9 @@ public class PlayFabManager : MonoBehaviour {
 
 						if (result.Data.ContainsKey("downloadgame")) { BmData.GameToDownload = result.Data["downloadgame"];}
 
-						// resultaMydata is shared scratch, so the NeedRate split overwrites this
+						// valueParts is shared scratch, so the NeedRate split overwrites this
 						// icon list.
-						if (result.Data.ContainsKey("morgamesIcons")) { resultaMydata = result.Data["morgamesIcons"].Split('#'); }
+						if (result.Data.ContainsKey("morgamesIcons")) { valueParts = result.Data["morgamesIcons"].Split('#'); }
 
 						if (result.Data.ContainsKey("adddelay")) { BmData.AddDelay = float.Parse(result.Data["adddelay"], CultureInfo.InvariantCulture);}
 
@@ -114,9 +114,9 @@ public class PlayFabManager : MonoBehaviour {
 						if (result.Data.ContainsKey("NeedRate")) { 
 							// The value has the form "flag_count", e.g. "yes_3" sets NeedRate
 							// "yes" and RateAtNum 3.
-							resultaMydata = result.Data["NeedRate"].Split('_'); 
-							BmData.NeedRate = resultaMydata[0];
-							BmData.RateAtNum = int.Parse(resultaMydata[1]);}
+							valueParts = result.Data["NeedRate"].Split('_'); 
+							BmData.NeedRate = valueParts[0];
+							BmData.RateAtNum = int.Parse(valueParts[1]);}
 
 						if (result.Data.ContainsKey("GiftGamePackage")) { AppChecker.GiftGamePackage = result.Data["GiftGamePackage"];}
 						if (result.Data.ContainsKey("GiftGameName")) { AppChecker.GiftGameName = result.Data["GiftGameName"];}
